@@ -40,6 +40,18 @@ namespace SAIA
         }
     }
 
+    public class InventoryItem
+    {
+        public string Name;
+        public Bitmap Bitmap;
+
+        public InventoryItem(string name, Bitmap bitmap)
+        {
+            Name = name;
+            Bitmap = bitmap;
+        }
+    }
+
     public class RoomData
     {
         public string Name;

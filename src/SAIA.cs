@@ -199,6 +199,30 @@ namespace SAIA
         }
     }
 
+    public class TextGraphic : Graphic
+    {
+        public string Text;
+        Font font;
+        StringFormat format = new StringFormat();
+
+        // lines: how many lines of text the box holds
+        public TextGraphic(Rectangle bounds, int lines, string text) : base(bounds)
+        {
+            Text = text;
+            float lineHeight = (float)bounds.Height / lines;
+            font = new Font(Fonts.ConsoleFont, lineHeight * 0.7f, GraphicsUnit.Pixel);
+            format.SetTabStops(0, new float[] { lineHeight * 2 });
+        }
+
+        public override void Draw(Graphics g)
+        {
+            g.FillRectangle(Palette.TextBox, Bounds);
+            g.DrawRectangle(Palette.TextBoxColor, Bounds);
+            var textBounds = new RectangleF(Bounds.X + 5, Bounds.Y + 3, Bounds.Width - 10, Bounds.Height - 3);
+            g.DrawString(Text, font, Palette.TextBoxColor, textBounds, format);
+        }
+    }
+
     public static class Fonts
     {
         static PrivateFontCollection collection;
