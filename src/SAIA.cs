@@ -416,8 +416,8 @@ namespace SAIA
 
             BackgroundGraphic.Bitmap = CurrentPoint.Bitmap;
 
-            for (int i = 0; i < Inventory.Count; i++)
-                InventoryBoxes[i].Bitmap = Inventory[i].Bitmap;
+            for (int i = 0; i < InventoryBoxes.Length; i++)
+                InventoryBoxes[i].Bitmap = i < Inventory.Count ? Inventory[i].Bitmap : null;
 
             // Draw graphics
 
