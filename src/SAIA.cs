@@ -613,7 +613,10 @@ namespace SAIA
                 }
             }
             else if (CurrentRoom.StandingPoints.Count > 1) {
-                CurrentPoint = CurrentRoom.StandingPoints[target];
+                if (CurrentRoom.StandingPoints.ContainsKey(target))
+                    CurrentPoint = CurrentRoom.StandingPoints[target];
+                else
+                    message += "Can't stand there.";
             }
             else
             {
@@ -625,7 +628,7 @@ namespace SAIA
         internal void action_destroy(string invSlot)
         {
             string message = "";
-            if(int.Parse(invSlot) > 9 || int.Parse(invSlot) < 0 || Inventory.Count <= int.Parse(invSlot))
+            if(!int.TryParse(invSlot, out int slot) || slot > 9 || slot < 0 || Inventory.Count <= slot)
             {
                 message += "You have indicated an incorrect item slot.\n";
             }
@@ -641,7 +644,7 @@ namespace SAIA
         {
             string message = "";
 
-            if (int.Parse(invSlot) > 9 || int.Parse(invSlot) < 0 || Inventory.Count <= int.Parse(invSlot))
+            if (!int.TryParse(invSlot, out int slot) || slot > 9 || slot < 0 || Inventory.Count <= slot)
             {
                 message += "You have indicated an incorrect item slot.\n";
             }

@@ -104,6 +104,7 @@ namespace SAIA.Tests
             Assert.Equal("You can only stand here.\n", Command("move"));
             Command("goto corridor");
             Assert.Equal("You can go: \n\t left\n\t middle\n\t right\n", Command("move"));
+            Assert.Equal("Can't stand there.", Command("move nowhere"));
             Command("move left");
             Paint();
             Assert.Equal("02_Corridor - left", Field<TextGraphic>("RoomBox").Text);
@@ -140,6 +141,8 @@ namespace SAIA.Tests
             Assert.Equal("Can't go there.", Command("goto nowhere"));
             Assert.Equal("You have indicated an incorrect item slot.\n", Command("destroy 3"));
             Assert.Equal("You have indicated an incorrect item slot.\n", Command("use 3"));
+            Assert.Equal("You have indicated an incorrect item slot.\n", Command("destroy x"));
+            Assert.Equal("You have indicated an incorrect item slot.\n", Command("use"));
             Command("pickup oxygen tank");
             Assert.Equal("You already picked that up!\n", Command("examine locker"));
             while (game.Inventory.Count < 9)
