@@ -344,8 +344,8 @@ namespace SAIA
             GameData.oxygenTime = 30;
 
             FormClosed += (o, e) => Program.KeepAlive = false;
-            var textbounds = new Rectangle(PADDING, ClientSize.Height - TEXTBOX_SIZE - PADDING, ClientSize.Width - INV_ITEM_SIZE - (PADDING + (PADDING + PADDING)), TEXTBOX_SIZE);
-            var cmdbounds = new Rectangle(PADDING, ClientSize.Height - COMMAND_SIZE - PADDING, ClientSize.Width - INV_ITEM_SIZE - (PADDING + (PADDING + PADDING)), COMMAND_SIZE);
+            var textbounds = new Rectangle(PADDING, ClientSize.Height - TEXTBOX_SIZE - PADDING, ClientSize.Width - INV_ITEM_SIZE - 3 * PADDING, TEXTBOX_SIZE);
+            var cmdbounds = new Rectangle(PADDING, ClientSize.Height - COMMAND_SIZE - PADDING, ClientSize.Width - INV_ITEM_SIZE - 3 * PADDING, COMMAND_SIZE);
             var togglebounds = new Rectangle(PADDING, PADDING, ClientSize.Width / 2 - PADDING, 30);
             var invBounds = CalculateInventoryRects(9);
             GameDataReader.LoadData();
@@ -358,11 +358,11 @@ namespace SAIA
             Inventory.Add(GameData.Items["sidearm"]);
 
             Commander = new Commander(this, cmdbounds);
-            DescriptionBox = new TextGraphic(textbounds, PADDING, "");
+            DescriptionBox = new TextGraphic(textbounds, TEXTBOX_LINES, "");
             RoomBox = new TextGraphic(togglebounds, 1, "");
             InventoryBoxes = new ImageGraphic[invBounds.Length];
 
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < InventoryBoxes.Length; i++)
             {
                 InventoryBoxes[i] = new ImageGraphic(invBounds[i]);
             }
