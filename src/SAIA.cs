@@ -346,7 +346,7 @@ namespace SAIA
             FormClosed += (o, e) => Program.KeepAlive = false;
             var textbounds = new Rectangle(PADDING, ClientSize.Height - TEXTBOX_SIZE - PADDING, ClientSize.Width - INV_ITEM_SIZE - 3 * PADDING, TEXTBOX_SIZE);
             var cmdbounds = new Rectangle(PADDING, ClientSize.Height - COMMAND_SIZE - PADDING, ClientSize.Width - INV_ITEM_SIZE - 3 * PADDING, COMMAND_SIZE);
-            var togglebounds = new Rectangle(PADDING, PADDING, ClientSize.Width / 2 - PADDING, 30);
+            var roombounds = new Rectangle(PADDING, PADDING, ClientSize.Width / 2 - PADDING, 30);
             var invBounds = CalculateInventoryRects(9);
             GameDataReader.LoadData();
 
@@ -359,7 +359,7 @@ namespace SAIA
 
             Commander = new Commander(this, cmdbounds);
             DescriptionBox = new TextGraphic(textbounds, TEXTBOX_LINES, "");
-            RoomBox = new TextGraphic(togglebounds, 1, "");
+            RoomBox = new TextGraphic(roombounds, 1, "");
             InventoryBoxes = new ImageGraphic[invBounds.Length];
 
             for (int i = 0; i < InventoryBoxes.Length; i++)
