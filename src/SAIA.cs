@@ -146,10 +146,8 @@ namespace SAIA
                     Console.WriteLine(standingpoint + " || " + bg_image);
                     Bitmap bmp = bg_image == "" ? null : GameData.BitmapCache[bg_image];
                     var sp = new StandingPoint(standingpoint, bmp);
-                    foreach(var i in child.Attributes)
+                    foreach(XmlAttribute att in child.Attributes)
                     {
-                        
-                        XmlAttribute att = (XmlAttribute)i;
                         if (!room.RoomVariables.ContainsKey(att.Name))
                             room.RoomVariables[att.Name] = att.Value;
                     }
@@ -498,23 +496,19 @@ namespace SAIA
         {
             string message = "";
 
-            RoomConnection item;
-
             if(target == "")
             {
                 message += "You can go to: \n";
-                foreach(RoomConnection each in CurrentRoom.ConnectedRooms)
+                foreach(RoomConnection item in CurrentRoom.ConnectedRooms)
                 {
-                    item = each;
                     message += "\t- " + item.Alias + "\n";
                 }
             }
             else
             {
                 bool found = false;
-                foreach (RoomConnection each in CurrentRoom.ConnectedRooms)
+                foreach (RoomConnection item in CurrentRoom.ConnectedRooms)
                 {
-                    item = each;
                     if (item.Alias == target)
                     {
                         roomStack.Push(CurrentRoom);
@@ -634,7 +628,7 @@ namespace SAIA
             }
             else
             {
-                Inventory.RemoveAt(int.Parse(invSlot));
+                Inventory.RemoveAt(slot);
                 message += "You have removed from slot " + invSlot;
             }
             DescriptionBox.Text = message;
@@ -650,7 +644,7 @@ namespace SAIA
             }
             else
             {
-                InventoryItem item = Inventory[int.Parse(invSlot)];
+                InventoryItem item = Inventory[slot];
                 if (item.Name.Contains("tank"))
                 {
                     GameData.oxygenTime += 5;
