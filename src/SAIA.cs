@@ -658,9 +658,9 @@ namespace SAIA
             DescriptionBox.Text = "Sorry, unknown action";
         }
 
-        internal void action_dance(string x)
+        internal void action_dance(string target)
         {
-            if (x == "like there is no tomorrow")
+            if (target == "like there is no tomorrow")
                 DescriptionBox.Text = "A sudden urge takes over you body as you begin to seize and convulse violently to a rhythm that is very much in your head.";
             else
                 DescriptionBox.Text = "You flail your arms around in way you thought might resemble dancing. It does't, but good try.";
