@@ -243,10 +243,10 @@ namespace SAIA
     {
         private Dictionary<string, T> items = new Dictionary<string, T>();
 
-        public T this[string v] { get { return items[v]; } set { items[v] = value; } }
+        public T this[string key] { get { return items[key]; } set { items[key] = value; } }
         public int Count { get { return items.Count; } }
 
-        public bool ContainsKey(string k) { return items.ContainsKey(k); }
+        public bool ContainsKey(string key) { return items.ContainsKey(key); }
 
         public Dictionary<string, T>.ValueCollection GetValues()
         {
