@@ -275,9 +275,9 @@ namespace SAIA
             Pen = new Pen(Brush, 1.0f);
         }
 
-        public static implicit operator Pen(Paint d) => d.Pen;
-        public static implicit operator Brush(Paint d) => d.Brush;
-        public static implicit operator Color(Paint d) => d.Color;
+        public static implicit operator Pen(Paint paint) => paint.Pen;
+        public static implicit operator Brush(Paint paint) => paint.Brush;
+        public static implicit operator Color(Paint paint) => paint.Color;
     }
 
     public static class Palette
